@@ -44,11 +44,11 @@ namespace Sage.Windows.Forms.AOF.Design
 		public BinderEngine.ConnectionType ConnectionType
 		{
 			// Provider entries are appended and never cleared, so set this once per instance. Any
-			// type other than OLEDB or Relativity throws.
+			// type other than OleDB or Relativity throws.
 			set 
 			{ 
 				_connectionType = value;
-				if(_connectionType == BinderEngine.ConnectionType.OLEDB)
+				if(_connectionType == BinderEngine.ConnectionType.OleDB)
 				{
 					Provider.Items.Add("Microsoft.Jet.OLEDB.4.0");
 				}

@@ -231,7 +231,7 @@ namespace Sage.Windows.Forms.AOF.Design
 		{
 			// For SQL Server the provider is empty, and server and database are the last two
 			// arguments. This differs from the file-based dialog.
-			_engine.Connect(Sage.Data.BinderEngine.ConnectionType.SQLServer, UserID.Text, Password.Text, "", ServerLocation.Text, DatabaseList.Text);
+			_engine.Connect(Sage.Data.BinderEngine.ConnectionType.SqlServer, UserID.Text, Password.Text, "", ServerLocation.Text, DatabaseList.Text);
 			this.Close();
 		}
 
@@ -248,8 +248,8 @@ namespace Sage.Windows.Forms.AOF.Design
 			{
 				// Connecting to master gives a database to log into before any user database is
 				// chosen.
-				_engine.Connect(Sage.Data.BinderEngine.ConnectionType.SQLServer, UserID.Text, Password.Text, "", ServerLocation.Text, "master");
-				_engine.GetDatabases(Sage.Data.BinderEngine.ConnectionType.SQLServer, DatabaseList.Items);
+				_engine.Connect(Sage.Data.BinderEngine.ConnectionType.SqlServer, UserID.Text, Password.Text, "", ServerLocation.Text, "master");
+				_engine.GetDatabases(Sage.Data.BinderEngine.ConnectionType.SqlServer, DatabaseList.Items);
 			}
 		}
 
