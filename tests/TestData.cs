@@ -1,0 +1,53 @@
+using System;
+using System.ComponentModel.Design;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Sage.Data.Tests
+{
+	/// <summary>
+	/// Small databases in the stand-in's data folder, a design surface, and the dialogs' parts.
+	/// </summary>
+	public static class TestData
+	{
+		public static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+		/// <summary>
+		/// Creates the database anew with a Customers table of each type and an Orders table.
+		/// </summary>
+		public static string Database(string name)
+		{
+			Directory.CreateDirectory(Folder);
+			string file = Path.Combine(Folder, name + ".db");
+			File.Delete(file);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
+			{
+				connection.Open();
+				SqliteCommand command = connection.CreateCommand();
+				command.CommandText = "create table Customers (Id integer primary key, Name varchar(40), Joined date, Active boolean, Balance double);"
+					+ "create table Orders (Id integer primary key, Total double);";
+				command.ExecuteNonQuery();
+			}
+			return file;
+		}
+
+		/// <summary>
+		/// A design surface whose root is a form, as the designer hosts a binder.
+		/// </summary>
+		public static IDesignerHost Host()
+		{
+			DesignSurface surface = new DesignSurface(typeof(Form));
+			return (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+		}
+
+		public static T Part<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+	}
+}
