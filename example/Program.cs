@@ -17,15 +17,11 @@ namespace Sage.Windows.Forms.AOF.Design.Example
 		[STAThread]
 		public static void Main()
 		{
-			DesignSurface surface = new DesignSurface(typeof(Form));
+			DesignSurface surface = CreateSurface();
 			IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-			Form root = (Form)host.RootComponent;
-			root.Size = new Size(680, 460);
-			ControlBinder controlBinder = (ControlBinder)host.CreateComponent(typeof(ControlBinder), "controlBinder1");
-			GridBinder gridBinder = (GridBinder)host.CreateComponent(typeof(GridBinder), "gridBinder1");
-			GridDataBoundGrid grid = (GridDataBoundGrid)host.CreateComponent(typeof(GridDataBoundGrid), "gridDataBoundGrid1");
-			grid.Bounds = new Rectangle(240, 10, 400, 200);
-			root.Controls.Add(grid);
+			IComponent controlBinder = host.Container.Components["controlBinder1"];
+			GridBinder gridBinder = (GridBinder)host.Container.Components["gridBinder1"];
+			IComponent grid = host.Container.Components["gridDataBoundGrid1"];
 
 			MenuStrip menu = new MenuStrip();
 			ToolStripMenuItem verbs = new ToolStripMenuItem("Verbs");
@@ -49,6 +45,27 @@ namespace Sage.Windows.Forms.AOF.Design.Example
 			window.Controls.Add(menu);
 			window.MainMenuStrip = menu;
 			Application.Run(window);
+		}
+
+		/// <summary>
+		/// The designed form, holding a ControlBinder, a GridBinder and a grid clear of the column
+		/// of generated controls, each created by the designer host.
+		/// </summary>
+		public static DesignSurface CreateSurface()
+		{
+			// Mono's ControlDesigner sets a new control's Text to its name, which a DateTimePicker
+			// cannot parse, so date pickers get the plain component designer here.
+			TypeDescriptor.AddAttributes(typeof(DateTimePicker), new DesignerAttribute(typeof(ComponentDesigner)));
+			DesignSurface surface = new DesignSurface(typeof(Form));
+			IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+			Form root = (Form)host.RootComponent;
+			root.Size = new Size(680, 460);
+			host.CreateComponent(typeof(ControlBinder), "controlBinder1");
+			host.CreateComponent(typeof(GridBinder), "gridBinder1");
+			GridDataBoundGrid grid = (GridDataBoundGrid)host.CreateComponent(typeof(GridDataBoundGrid), "gridDataBoundGrid1");
+			grid.Bounds = new Rectangle(240, 10, 400, 200);
+			root.Controls.Add(grid);
+			return surface;
 		}
 	}
 }

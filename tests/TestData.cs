@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
+using Sage.Windows.Forms.AOF.Design.Example;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,12 +38,11 @@ namespace Sage.Data.Tests
 		}
 
 		/// <summary>
-		/// A design surface whose root is a form, as the designer hosts a binder.
+		/// The example's designed form, as the program hosts the binders.
 		/// </summary>
 		public static IDesignerHost Host()
 		{
-			DesignSurface surface = new DesignSurface(typeof(Form));
-			return (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+			return (IDesignerHost)Program.CreateSurface().GetService(typeof(IDesignerHost));
 		}
 
 		public static T Part<T>(object owner, string name)
