@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using System.Data;
+using System.Linq;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Sage.Windows.Forms.AOF.Design;
@@ -45,6 +48,117 @@ namespace Sage.Data.Tests
 			AgentControlExtender extender = (AgentControlExtender)made["agentControlExtender"];
 			Assert.Same(made["previousButton_for_Customers"], extender.PreviousButtons[0].Button);
 			Assert.Equal("Customers", extender.GetTableName(made["Name_textBox"]));
+		}
+
+		[Fact]
+		public void ConfigureGridRebuildsTheGridColumnsWithEachTypesCellType()
+		{
+			TestData.Database("Sample");
+			IDesignerHost host = TestData.Host();
+			GridBinder binder = (GridBinder)host.Container.Components["gridBinder1"];
+			GridDataBoundGrid grid = (GridDataBoundGrid)host.Container.Components["gridDataBoundGrid1"];
+			binder.GridControl = grid;
+			for (int run = 0; run < 2; run++)
+			{
+				BinderForm form = Open(binder, new GridBoundComponentGenerator(), "SQL Server", "Sample", "Customers", "");
+				TestData.Part<Button>(form, "OKButton").PerformClick();
+			}
+
+			GridBoundColumn[] columns = grid.GridBoundColumns.Cast<GridBoundColumn>().ToArray();
+			Assert.Equal(new[] { "Id", "Name", "Joined", "Active", "Balance" }, columns.Select(column => column.HeaderText));
+			Assert.Equal(new[] { "IntegerTextBox", "TextBox", "MonthCalendar", "CheckBox", "DoubleTextBox" }, columns.Select(column => column.StyleInfo.CellType));
+			Assert.Same(columns[0], host.Container.Components["Id_GridBoundColumn_for_gridDataBoundGrid1"]);
+		}
+
+		[Fact]
+		public void OleDBFileGeneratesTheControls()
+		{
+			string file = TestData.Database("OleFile");
+			IDesignerHost host = TestData.Host();
+			ControlBinder binder = (ControlBinder)host.Container.Components["controlBinder1"];
+			binder.ConnectionType = "Microsoft.Jet.OLEDB.4.0";
+			BinderForm form = Open(binder, new ControlComponentGenerator(), "OleDB Provider", file, "Orders", "Total");
+			TestData.Part<Button>(form, "OKButton").PerformClick();
+			Assert.IsType<DoubleTextBox>(host.Container.Components["Total_integerTextBox"]);
+		}
+
+		[Fact]
+		public void PervasiveAccessorGeneratesTheControlsFromTheSystemDatabase()
+		{
+			TestData.Database("System");
+			IDesignerHost host = TestData.Host();
+			ControlBinder binder = (ControlBinder)host.Container.Components["controlBinder1"];
+			binder.ConnectionType = "System";
+			BinderForm form = Open(binder, new ControlComponentGenerator(), "Timberline Pervasive Accessor", "local", "Customers", "Active");
+			TestData.Part<Button>(form, "OKButton").PerformClick();
+			Assert.IsType<CheckBox>(host.Container.Components["Active_checkBox"]);
+		}
+
+		[Fact]
+		public void ReopeningBringsBackTheProviderLocationTablesColumnsAndQuery()
+		{
+			TestData.Database("Sample");
+			ControlBinder binder = (ControlBinder)TestData.Host().Container.Components["controlBinder1"];
+			BinderForm form = Open(binder, new ControlComponentGenerator(), "SQL Server", "Sample", "Customers,Orders", "Customers.Name,Orders.Total");
+			Assert.Equal("SQL Server", TestData.Part<ComboBox>(form, "DatabaseProviderList").Text);
+			Assert.Equal("Sample", TestData.Part<Label>(form, "DatabaseLocation").Text);
+			Assert.Equal(2, TestData.Part<ListBox>(form, "TableList").SelectedItems.Count);
+			Assert.Equal("select Customers.Name, Orders.Total from Customers,Orders", TestData.Part<TextBox>(form, "QueryText").Text);
+		}
+
+		[Fact]
+		public void QueryTakesAllColumnsUntilSomeArePicked()
+		{
+			TestData.Database("Sample");
+			ControlBinder binder = (ControlBinder)TestData.Host().Container.Components["controlBinder1"];
+			BinderForm form = Open(binder, new ControlComponentGenerator(), "SQL Server", "Sample", "Customers", "");
+			TextBox query = TestData.Part<TextBox>(form, "QueryText");
+			Assert.Equal("select * from Customers", query.Text);
+			ListBox columns = TestData.Part<ListBox>(form, "ColumnList");
+			columns.SelectedItem = "Id";
+			columns.SelectedItem = "Name";
+			Assert.Equal("select Id, Name from Customers", query.Text);
+		}
+
+		[Fact]
+		public void ConfigureGridOffersItsGridAloneAndTheVerbEveryGrid()
+		{
+			IDesignerHost host = TestData.Host();
+			GridBinder binder = (GridBinder)host.Container.Components["gridBinder1"];
+			IComponent grid = host.Container.Components["gridDataBoundGrid1"];
+			host.CreateComponent(typeof(GridDataBoundGrid), "otherGrid");
+			ComboBox alone = TestData.Part<ComboBox>(new BinderForm(binder, new GridBoundComponentGenerator(), grid), "GridCombo");
+			Assert.Equal(new object[] { "gridDataBoundGrid1" }, alone.Items.Cast<object>());
+			ComboBox every = TestData.Part<ComboBox>(new BinderForm(binder, new GridBoundComponentGenerator()), "GridCombo");
+			Assert.Equal(new object[] { "gridDataBoundGrid1", "otherGrid" }, every.Items.Cast<object>());
+		}
+
+		[Fact]
+		public void ListDataAComboFieldOrACodedAlphaFieldMakesAComboBox()
+		{
+			IDesignerHost host = TestData.Host();
+			DataTable table = new DataTable("Codes");
+			table.Columns.Add("ColumnName", typeof(string));
+			table.Columns.Add("BaseColumnName", typeof(string));
+			table.Columns.Add("DataType", typeof(Type));
+			table.Columns.Add("ColumnSize", typeof(int));
+			table.Columns.Add("FieldType", typeof(string));
+			table.Columns.Add("CorrespondenceCode", typeof(int));
+			table.Columns.Add("ListData", typeof(DataSet));
+			DataSet list = new DataSet();
+			list.Tables.Add().Columns.Add("Item");
+			list.Tables[0].Rows.Add("First");
+			table.Rows.Add("Listed", "Listed", typeof(int), 4, "", DBNull.Value, list);
+			table.Rows.Add("Combo", "Combo", typeof(string), 4, "X_COMBO", DBNull.Value, new DataSet());
+			table.Rows.Add("Coded", "Coded", typeof(string), 4, "X_ALPHA", 7, new DataSet());
+			table.Rows.Add("Plain", "Plain", typeof(string), 4, "X_ALPHA", 0, new DataSet());
+			new ControlComponentGenerator().Generate(table, new BinderEngine(), (BinderBase)host.Container.Components["controlBinder1"]);
+
+			ComponentCollection made = host.Container.Components;
+			Assert.IsType<ComboBox>(made["Listed_comboBox"]);
+			Assert.IsType<ComboBox>(made["Combo_comboBox"]);
+			Assert.IsType<ComboBox>(made["Coded_comboBox"]);
+			Assert.IsType<TextBox>(made["Plain_textBox"]);
 		}
 	}
 }
