@@ -12,8 +12,8 @@ using Xunit;
 namespace Sage.Data.Tests
 {
 	/// <summary>
-	/// Each job through BinderForm as the verbs open it, on a binder whose saved settings make the
-	/// form connect again, then its OK button.
+	/// The jobs through BinderForm as the verbs open it, on a binder whose saved settings make the
+	/// form connect again, and the rules they rest on.
 	/// </summary>
 	public class BinderFormTests
 	{
