@@ -14,6 +14,15 @@ namespace Sage.Windows.Forms.AOF.Design.Example
 	/// </summary>
 	public static class Program
 	{
+		/// <summary>
+		/// Mono's ControlDesigner sets a new control's Text to its name, which a DateTimePicker
+		/// cannot parse, so date pickers get the plain component designer, once for the process.
+		/// </summary>
+		static Program()
+		{
+			TypeDescriptor.AddAttributes(typeof(DateTimePicker), new DesignerAttribute(typeof(ComponentDesigner)));
+		}
+
 		[STAThread]
 		public static void Main()
 		{
@@ -53,9 +62,6 @@ namespace Sage.Windows.Forms.AOF.Design.Example
 		/// </summary>
 		public static DesignSurface CreateSurface()
 		{
-			// Mono's ControlDesigner sets a new control's Text to its name, which a DateTimePicker
-			// cannot parse, so date pickers get the plain component designer here.
-			TypeDescriptor.AddAttributes(typeof(DateTimePicker), new DesignerAttribute(typeof(ComponentDesigner)));
 			DesignSurface surface = new DesignSurface(typeof(Form));
 			IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 			Form root = (Form)host.RootComponent;
