@@ -129,7 +129,7 @@ namespace Sage.Data
 			DbCommand command = _connection.CreateCommand();
 			command.CommandText = query;
 			DataTable table;
-			using (DbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
+			using (DbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
 			{
 				table = reader.GetSchemaTable();
 			}

@@ -80,6 +80,7 @@ namespace Sage.Data.Tests
 			BinderForm form = Open(binder, new ControlComponentGenerator(), "OleDB Provider", file, "Orders", "Total");
 			TestData.Part<Button>(form, "OKButton").PerformClick();
 			Assert.IsType<DoubleTextBox>(host.Container.Components["Total_integerTextBox"]);
+			Assert.Null(host.Container.Components["Id_integerTextBox"]);
 		}
 
 		[Fact]
