@@ -720,6 +720,7 @@ namespace Sage.Windows.Forms.AOF.Design
 					_password = dialog.DbPassword;
 					result = true;
 				}
+				dialog.Dispose();
 			}
 			else if(DatabaseProviderList.SelectedIndex == 2)
 			{
@@ -740,6 +741,7 @@ namespace Sage.Windows.Forms.AOF.Design
 					_password = dialog.DbPassword;
 					result = true;
 				}
+				dialog.Dispose();
 			}
 			else
 			{

@@ -50,6 +50,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			// ControlComponentGenerator creates the labelled input controls.
 			BinderForm binderForm = new BinderForm(this.Component, new ControlComponentGenerator());
 			binderForm.ShowDialog();
+			binderForm.Dispose();
 		}
 	}
 }

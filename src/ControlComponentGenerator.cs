@@ -20,33 +20,35 @@ namespace Sage.Windows.Forms.AOF.Design
 		public void Generate(DataTable table, BinderEngine engine, BinderBase binderObject)
 		{
 			IDesignerHost host = (IDesignerHost)binderObject.Site.GetService(typeof(IDesignerHost));
-			DesignerTransaction transaction = host.CreateTransaction();
-		
-			// These columns are filled per row by InitializeComponentAndLabel and read back by
-			// ExtendControls to find the created controls.
-			table.Columns.Add("ComponentName");
-			table.Columns.Add("LabelName");
-			// This is the running vertical position. Each row moves it down 40, so three rows sit
-			// at 0, 40 and 80 and the buttons at 120.
-			int OFFSET = 0;
-			foreach(DataRow dataRow in table.Rows)
+			// A generation that throws cancels the transaction when it is disposed.
+			using (DesignerTransaction transaction = host.CreateTransaction())
 			{
-				// A row that throws is skipped and gets no control.
-				try
+				// These columns are filled per row by InitializeComponentAndLabel and read back by
+				// ExtendControls to find the created controls.
+				table.Columns.Add("ComponentName");
+				table.Columns.Add("LabelName");
+				// This is the running vertical position. Each row moves it down 40, so three rows sit
+				// at 0, 40 and 80 and the buttons at 120.
+				int OFFSET = 0;
+				foreach(DataRow dataRow in table.Rows)
 				{
-					string name = "";
-					Type type = typeof(System.Int32);
-					GetComponentSettings(engine, dataRow, ref name, ref type);
-					OFFSET = InitializeComponentAndLabel(dataRow, host, name, type, OFFSET);
+					// A row that throws is skipped and gets no control.
+					try
+					{
+						string name = "";
+						Type type = typeof(System.Int32);
+						GetComponentSettings(engine, dataRow, ref name, ref type);
+						OFFSET = InitializeComponentAndLabel(dataRow, host, name, type, OFFSET);
+					}
+					catch
+					{
+					}
 				}
-				catch
-				{
-				}
+				AgentControlExtender extender = (AgentControlExtender)AddExtender(host);
+				ExtendControls(extender, host, table);
+				CreateNavigators(host, extender, table.TableName, OFFSET);
+				transaction.Commit();
 			}
-			AgentControlExtender extender = (AgentControlExtender)AddExtender(host);
-			ExtendControls(extender, host, table);
-			CreateNavigators(host, extender, table.TableName, OFFSET);
-			transaction.Commit();
 			System.ComponentModel.Design.IComponentChangeService svc = binderObject.Site.GetService( typeof( System.ComponentModel.Design.IComponentChangeService ) ) as System.ComponentModel.Design.IComponentChangeService;
 			// Raises ComponentChanged for the first component in the container so the designer
 			// registers the change.
@@ -114,9 +116,14 @@ namespace Sage.Windows.Forms.AOF.Design
 			foreach(DataRow dataRow in table.Rows)
 			{	
 				// This relies on the ComponentName and LabelName values written for this row by
-				// InitializeComponentAndLabel.
-				IComponent component = host.Container.Components[(string)dataRow["ComponentName"]];
-				IComponent label = host.Container.Components[(string)dataRow["LabelName"]];
+				// InitializeComponentAndLabel. A row skipped there has no control or label and is
+				// passed over.
+				IComponent component = host.Container.Components[dataRow["ComponentName"] as string];
+				IComponent label = host.Container.Components[dataRow["LabelName"] as string];
+				if (component == null || label == null)
+				{
+					continue;
+				}
 				//
 				// Set the extended properties of the component for later access
 				// by the data agent to locate the correct update location.
@@ -163,7 +170,7 @@ namespace Sage.Windows.Forms.AOF.Design
 		{
 			// Precedence: non-empty list data, or X_COMBO, or X_ALPHA with a non-zero
 			// CorrespondenceCode, gives a combo box. Otherwise the data type decides.
-			if(dataRow["ListData"] != null && ((DataSet)dataRow["ListData"]).Tables.Count>0 && ((DataSet)dataRow["ListData"]).Tables[0].Rows.Count >0 )
+			if(dataRow["ListData"] != System.DBNull.Value && ((DataSet)dataRow["ListData"]).Tables.Count>0 && ((DataSet)dataRow["ListData"]).Tables[0].Rows.Count >0 )
 			{
 				name = engine.CleanName((string)dataRow["ColumnName"] + "_comboBox");
 				type = typeof(System.Windows.Forms.ComboBox);
@@ -276,6 +283,14 @@ namespace Sage.Windows.Forms.AOF.Design
 			{
 				((ComboBox)component).DropDownStyle = ComboBoxStyle.DropDownList;
 				((ComboBox)component).MaxLength = (int)dataRow["ColumnSize"];
+				// The list data's first column gives the items to pick from.
+				if (dataRow["ListData"] != System.DBNull.Value && ((DataSet)dataRow["ListData"]).Tables.Count > 0)
+				{
+					foreach(DataRow item in ((DataSet)dataRow["ListData"]).Tables[0].Rows)
+					{
+						((ComboBox)component).Items.Add(item[0]);
+					}
+				}
 			}
 
 			if (component is TextBox)

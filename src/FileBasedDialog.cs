@@ -174,7 +174,6 @@ namespace Sage.Windows.Forms.AOF.Design
 			// 
 			// OKButton
 			// 
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.OKButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.OKButton.Location = new System.Drawing.Point(304, 72);
 			this.OKButton.Name = "OKButton";
@@ -265,13 +264,16 @@ namespace Sage.Windows.Forms.AOF.Design
 					ServerLocation.Text = ServerLocation.Text.Substring(0, ServerLocation.Text.LastIndexOf("\\"));
 				}
 			}
+			dialog.Dispose();
 		}
 
 		private void OKButton_Click(object sender, System.EventArgs e)
 		{
 			// The database argument is empty for file-based connections, and the location goes
-			// last. Connect runs before Close, so a failed connect never reaches Close.
+			// last. The OK result is set only once Connect succeeds, so a failed connect leaves
+			// the dialog open.
 			_engine.Connect(_connectionType, UserID.Text, Password.Text, Provider.Text, "", ServerLocation.Text);
+			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
 

@@ -43,6 +43,7 @@ namespace Sage.Windows.Forms.AOF.Design
                 new GridBoundComponentGenerator(),
                 grid);
             dialog.ShowDialog();
+            dialog.Dispose();
         }
     }
 }

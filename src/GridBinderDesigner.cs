@@ -34,6 +34,7 @@ namespace Sage.Windows.Forms.AOF.Design
 				this.Component,
 				new GridBoundComponentGenerator());
 			dialog.ShowDialog();
+			dialog.Dispose();
 		}
 	}
 }

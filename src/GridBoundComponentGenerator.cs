@@ -76,13 +76,18 @@ namespace Sage.Windows.Forms.AOF.Design
 				column.StyleInfo.StrictValueType = true;
 				
 				// See if there is any list data
-				if(row.Table.Columns.Contains("ListData") && row["ListData"] != null && ((DataSet)row["ListData"]).Tables.Count > 0 && ((DataSet)row["ListData"]).Tables[0].Rows.Count > 0)
+				if(row.Table.Columns.Contains("ListData") && row["ListData"] != System.DBNull.Value && ((DataSet)row["ListData"]).Tables.Count > 0 && ((DataSet)row["ListData"]).Tables[0].Rows.Count > 0)
 				{
 					// Set combo box
 					column.StyleInfo.CellType = "ComboBox";
 					// Reached only when ListData holds a DataSet whose first table has rows.
 					// Exclusive limits entry to the list items.
 					column.StyleInfo.DropDownStyle = GridDropDownStyle.Exclusive;
+					// The list data's first column gives the choices.
+					foreach(DataRow item in ((DataSet)row["ListData"]).Tables[0].Rows)
+					{
+						column.StyleInfo.ChoiceList.Add(item[0].ToString());
+					}
 				}
 				else
 				{

@@ -121,7 +121,6 @@ namespace Sage.Windows.Forms.AOF.Design
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.OKButton.Location = new System.Drawing.Point(149, 259);
             this.OKButton.Name = "OKButton";
@@ -230,8 +229,10 @@ namespace Sage.Windows.Forms.AOF.Design
 		private void OKButton_Click(object sender, System.EventArgs e)
 		{
 			// For SQL Server the provider is empty, and server and database are the last two
-			// arguments. This differs from the file-based dialog.
+			// arguments. This differs from the file-based dialog. The OK result is set only once
+			// Connect succeeds, so a failed connect leaves the dialog open.
 			_engine.Connect(Sage.Data.BinderEngine.ConnectionType.SqlServer, UserID.Text, Password.Text, "", ServerLocation.Text, DatabaseList.Text);
+			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}
 

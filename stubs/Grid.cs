@@ -3,6 +3,7 @@
 // paints its bound columns' header texts so that a user sees what was bound.
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -84,6 +85,8 @@ namespace Syncfusion.Windows.Forms.Grid
 		public string CellType { get; set; }
 
 		public GridDropDownStyle DropDownStyle { get; set; }
+
+		public StringCollection ChoiceList { get; } = new StringCollection();
 	}
 
 	public enum GridDropDownStyle

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
@@ -48,6 +49,13 @@ namespace Sage.Data.Tests
 			AgentControlExtender extender = (AgentControlExtender)made["agentControlExtender"];
 			Assert.Same(made["previousButton_for_Customers"], extender.PreviousButtons[0].Button);
 			Assert.Equal("Customers", extender.GetTableName(made["Name_textBox"]));
+
+			ServerLocationDialog dialog = new ServerLocationDialog();
+			dialog.Engine = new BinderEngine();
+			dialog.Server = "NoSuchServer";
+			dialog.Show();
+			Assert.Throws<FileNotFoundException>(() => TestData.Part<Button>(dialog, "OKButton").PerformClick());
+			Assert.Equal(DialogResult.None, dialog.DialogResult);
 		}
 
 		[Fact]
@@ -68,6 +76,18 @@ namespace Sage.Data.Tests
 			Assert.Equal(new[] { "Id", "Name", "Joined", "Active", "Balance" }, columns.Select(column => column.HeaderText));
 			Assert.Equal(new[] { "IntegerTextBox", "TextBox", "MonthCalendar", "CheckBox", "DoubleTextBox" }, columns.Select(column => column.StyleInfo.CellType));
 			Assert.Same(columns[0], host.Container.Components["Id_GridBoundColumn_for_gridDataBoundGrid1"]);
+
+			DataTable table = new DataTable("Codes");
+			table.Columns.Add("ColumnName", typeof(string));
+			table.Columns.Add("BaseColumnName", typeof(string));
+			table.Columns.Add("DataType", typeof(Type));
+			table.Columns.Add("ListData", typeof(DataSet));
+			table.Rows.Add("Listed", "Listed", typeof(string), TestData.List("First"));
+			table.Rows.Add("Unlisted", "Unlisted", typeof(string), DBNull.Value);
+			new GridBoundComponentGenerator().Generate(table, new BinderEngine(), binder);
+			columns = grid.GridBoundColumns.Cast<GridBoundColumn>().ToArray();
+			Assert.Equal(new[] { "First" }, columns[0].StyleInfo.ChoiceList.Cast<string>());
+			Assert.Equal("TextBox", columns[1].StyleInfo.CellType);
 		}
 
 		[Fact]
@@ -81,6 +101,14 @@ namespace Sage.Data.Tests
 			TestData.Part<Button>(form, "OKButton").PerformClick();
 			Assert.IsType<DoubleTextBox>(host.Container.Components["Total_integerTextBox"]);
 			Assert.Null(host.Container.Components["Id_integerTextBox"]);
+
+			FileBasedDialog dialog = new FileBasedDialog();
+			dialog.ConnectionType = BinderEngine.ConnectionType.OleDB;
+			dialog.Engine = new BinderEngine();
+			dialog.DatabaseLocation = file + ".missing";
+			dialog.Show();
+			Assert.Throws<FileNotFoundException>(() => TestData.Part<Button>(dialog, "OKButton").PerformClick());
+			Assert.Equal(DialogResult.None, dialog.DialogResult);
 		}
 
 		[Fact]
@@ -146,17 +174,18 @@ namespace Sage.Data.Tests
 			table.Columns.Add("FieldType", typeof(string));
 			table.Columns.Add("CorrespondenceCode", typeof(int));
 			table.Columns.Add("ListData", typeof(DataSet));
-			DataSet list = new DataSet();
-			list.Tables.Add().Columns.Add("Item");
-			list.Tables[0].Rows.Add("First");
-			table.Rows.Add("Listed", "Listed", typeof(int), 4, "", DBNull.Value, list);
+			table.Rows.Add("Listed", "Listed", typeof(int), 4, "", DBNull.Value, TestData.List("First"));
+			table.Rows.Add("Unlisted", "Unlisted", typeof(int), 4, "", DBNull.Value, DBNull.Value);
+			table.Rows.Add("Untyped", "Untyped", typeof(string), 4, DBNull.Value, DBNull.Value, new DataSet());
 			table.Rows.Add("Combo", "Combo", typeof(string), 4, "X_COMBO", DBNull.Value, new DataSet());
 			table.Rows.Add("Coded", "Coded", typeof(string), 4, "X_ALPHA", 7, new DataSet());
 			table.Rows.Add("Plain", "Plain", typeof(string), 4, "X_ALPHA", 0, new DataSet());
 			new ControlComponentGenerator().Generate(table, new BinderEngine(), (BinderBase)host.Container.Components["controlBinder1"]);
 
 			ComponentCollection made = host.Container.Components;
-			Assert.IsType<ComboBox>(made["Listed_comboBox"]);
+			Assert.Equal(new object[] { "First" }, ((ComboBox)made["Listed_comboBox"]).Items.Cast<object>());
+			Assert.IsType<IntegerTextBox>(made["Unlisted_integerTextBox"]);
+			Assert.Null(made["Untyped_textBox"]);
 			Assert.IsType<ComboBox>(made["Combo_comboBox"]);
 			Assert.IsType<ComboBox>(made["Coded_comboBox"]);
 			Assert.IsType<TextBox>(made["Plain_textBox"]);

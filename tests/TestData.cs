@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Design;
+using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,6 +44,17 @@ namespace Sage.Data.Tests
 		public static IDesignerHost Host()
 		{
 			return (IDesignerHost)Program.CreateSurface().GetService(typeof(IDesignerHost));
+		}
+
+		/// <summary>
+		/// List data whose one table holds the one item.
+		/// </summary>
+		public static DataSet List(string item)
+		{
+			DataSet list = new DataSet();
+			list.Tables.Add().Columns.Add("Item");
+			list.Tables[0].Rows.Add(item);
+			return list;
 		}
 
 		public static T Part<T>(object owner, string name)
