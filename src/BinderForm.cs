@@ -504,17 +504,16 @@ namespace Sage.Windows.Forms.AOF.Design
 			{
 				multipleTables = (TableList.SelectedItems.Count>1);
 				BinderEngine.ConnectionType connectionType = BinderEngine.ConnectionType.TimberlinePervasiveAccessor;
-				// These literal cases match SQLSERVER, TIMBERLINEPERVASIVE and OLEDBPROVIDER. With
-				// no provider selected, the Pervasive default stays.
+				// With no provider selected, the Pervasive default stays.
 				switch (DatabaseProviderList.SelectedIndex)
 				{
-					case 0:
+					case SQLSERVER:
 						connectionType = BinderEngine.ConnectionType.SqlServer;
 						break;
-					case 1:
+					case TIMBERLINEPERVASIVE:
 						connectionType = BinderEngine.ConnectionType.TimberlinePervasiveAccessor;
 						break;
-					case 2:
+					case OLEDBPROVIDER:
 						connectionType = BinderEngine.ConnectionType.OleDB;
 						break;
 				}
@@ -701,9 +700,8 @@ namespace Sage.Windows.Forms.AOF.Design
 		private bool DisplayConnectionDialog()
 		{
 			bool result = false;
-			// Index 0 is SQL Server, which asks for server, user and database through the server
-			// dialog.
-			if(DatabaseProviderList.SelectedIndex == 0)
+			// SQL Server asks for server, user and database through the server dialog.
+			if(DatabaseProviderList.SelectedIndex == SQLSERVER)
 			{
 				ServerLocationDialog dialog = new ServerLocationDialog();
 				dialog.DbPassword = _password;
@@ -722,7 +720,7 @@ namespace Sage.Windows.Forms.AOF.Design
 				}
 				dialog.Dispose();
 			}
-			else if(DatabaseProviderList.SelectedIndex == 2)
+			else if(DatabaseProviderList.SelectedIndex == OLEDBPROVIDER)
 			{
 				// OleDB uses the file dialog, seeded with the current location, provider and
 				// credentials so they can be edited.
@@ -766,7 +764,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			{
 				tables.Add(table);
 			}
-			return String.Join(",", (string[])new ArrayList(tables).ToArray(typeof(string)));
+			return String.Join(",", (string[])tables.ToArray(typeof(string)));
 		}
 		
 		/// <summary>
@@ -779,7 +777,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			{
 				columns.Add(column);
 			}
-			return String.Join(",", (string[])new ArrayList(columns).ToArray(typeof(string)));
+			return String.Join(",", (string[])columns.ToArray(typeof(string)));
 		}
 
 		/// <summary>
