@@ -29,7 +29,7 @@ namespace Sage.Windows.Forms.AOF.Design
 				table.Columns.Add("LabelName");
 				// This is the running vertical position. Each row moves it down 40, so three rows sit
 				// at 0, 40 and 80 and the buttons at 120.
-				int OFFSET = 0;
+				int vertical = 0;
 				foreach(DataRow dataRow in table.Rows)
 				{
 					// A row that throws is skipped and gets no control.
@@ -38,7 +38,7 @@ namespace Sage.Windows.Forms.AOF.Design
 						string name = "";
 						Type type = typeof(System.Int32);
 						GetComponentSettings(engine, dataRow, ref name, ref type);
-						OFFSET = InitializeComponentAndLabel(dataRow, host, name, type, OFFSET);
+						vertical = InitializeComponentAndLabel(dataRow, host, name, type, vertical);
 					}
 					catch
 					{
@@ -46,7 +46,7 @@ namespace Sage.Windows.Forms.AOF.Design
 				}
 				AgentControlExtender extender = (AgentControlExtender)AddExtender(host);
 				ExtendControls(extender, host, table);
-				CreateNavigators(host, extender, table.TableName, OFFSET);
+				CreateNavigators(host, extender, table.TableName, vertical);
 				transaction.Commit();
 			}
 			System.ComponentModel.Design.IComponentChangeService svc = binderObject.Site.GetService( typeof( System.ComponentModel.Design.IComponentChangeService ) ) as System.ComponentModel.Design.IComponentChangeService;
@@ -82,7 +82,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			}
 			
 			// Create buttons
-			Control gridContainer = (Control)host.Container.Components[0];
+			Control parent = (Control)host.Container.Components[0];
 			// The first component in the container is used as the parent for the buttons.
 			IComponent nextButton = host.CreateComponent(typeof(System.Windows.Forms.Button), nextButtonName);
 			host.Container.Add(nextButton);
@@ -107,8 +107,8 @@ namespace Sage.Windows.Forms.AOF.Design
 			((NavigationButton)previousNavButton).Table = tableName;
 			extender.NextButtons.Add((NavigationButton)nextNavButton);
 			extender.PreviousButtons.Add((NavigationButton)previousNavButton);
-			gridContainer.Controls.Add(next);
-			gridContainer.Controls.Add(previous);
+			parent.Controls.Add(next);
+			parent.Controls.Add(previous);
 		}
 		
 		private void ExtendControls(AgentControlExtender extender, IDesignerHost host, DataTable table)
@@ -194,7 +194,7 @@ namespace Sage.Windows.Forms.AOF.Design
 			}
 			else if (dataRow["DataType"] is System.String)
 			{
-				dataType = ((System.String)dataRow["DataType"]).ToString();
+				dataType = (string)dataRow["DataType"];
 			}
 			
 			switch (dataType)
@@ -234,9 +234,8 @@ namespace Sage.Windows.Forms.AOF.Design
 
 		private int InitializeComponentAndLabel(DataRow dataRow, IDesignerHost host, string name, Type type, int vertical)
 		{
-			int OFFSET = vertical;
 			// The first component in the container is used as the parent control.
-			Control gridContainer = (Control)host.Container.Components[0];
+			Control parent = (Control)host.Container.Components[0];
 			string labelName = string.Format("{0}_label", name);
 			dataRow["ComponentName"] = name;
 			dataRow["LabelName"] = labelName;
@@ -275,9 +274,9 @@ namespace Sage.Windows.Forms.AOF.Design
 			
 			// Add the control to the Surface Designer form.
 			
-			((Control)component).Location = new System.Drawing.Point(110, OFFSET);
+			((Control)component).Location = new System.Drawing.Point(110, vertical);
 			((Control)label).Size = new System.Drawing.Size(100, 15);
-			((Control)label).Location = new System.Drawing.Point(10, OFFSET);
+			((Control)label).Location = new System.Drawing.Point(10, vertical);
 			// Combo boxes are made pick-only, and their length is limited to ColumnSize.
 			if (component is ComboBox)
 			{
@@ -298,12 +297,12 @@ namespace Sage.Windows.Forms.AOF.Design
 				((TextBox)component).MaxLength = Convert.ToInt32(dataRow["ColumnSize"]);
 			}
 			// Each field row takes 40 units, and the next row starts from the returned value.
-			OFFSET = OFFSET + 40;
+			vertical = vertical + 40;
 
-			gridContainer.Controls.Add((Control)label);
-			gridContainer.Controls.Add((Control)component);
+			parent.Controls.Add((Control)label);
+			parent.Controls.Add((Control)component);
 			
-			return OFFSET;
+			return vertical;
 		}
 	}
 }
