@@ -32,8 +32,8 @@ namespace Sage.Windows.Forms.AOF.Design
 			// A new verb collection is built on every read. Its single verb opens the binder form.
 			get
 			{
-				DesignerVerb[] temp = {new DesignerVerb("Generate Controls...", new EventHandler( GenerateControls))};
-				return new DesignerVerbCollection( temp );
+				DesignerVerb[] verbs = {new DesignerVerb("Generate Controls...", new EventHandler( GenerateControls))};
+				return new DesignerVerbCollection( verbs );
 			}
 		}
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Grid;
 using Sage.Data;
-using Sage.Windows.Forms.AOF.Design;
 
 namespace Sage.Windows.Forms.AOF.Design
 {
@@ -49,9 +48,8 @@ namespace Sage.Windows.Forms.AOF.Design
 
 			// Get the GridBoundColumns property of the grid and use that
 			PropertyDescriptorCollection gridProperties = TypeDescriptor.GetProperties(gridControl);
-			GridBoundColumnsCollection boundColumns = null;
 			PropertyDescriptor boundColumnsProperty = gridProperties["GridBoundColumns"];
-			boundColumns = (GridBoundColumnsCollection)boundColumnsProperty.GetValue(gridControl);
+			GridBoundColumnsCollection boundColumns = (GridBoundColumnsCollection)boundColumnsProperty.GetValue(gridControl);
 
 			// Add the appropriate columns, with autosizing on and text wrapping off
 			foreach(DataRow row in table.Rows)
@@ -122,7 +120,7 @@ namespace Sage.Windows.Forms.AOF.Design
 					boundColumns.Add(column);
 				}
 			}
-			// Resest the GridBoundColumns to the new list
+			// Reset the GridBoundColumns to the new list
 			gridControl.GridBoundColumns = boundColumns;
 
 			// Tell the IDE that we changed component one level up from the bound component

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using Sage.Data;
-using Sage.Windows.Forms.AOF.Design;
 
 namespace Sage.Windows.Forms.AOF.Design
 {
