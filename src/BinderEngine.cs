@@ -152,10 +152,6 @@ namespace Sage.Data
 				{
 					row["FieldType"] = "";
 				}
-				if (row["ListData"] == DBNull.Value)
-				{
-					row["ListData"] = new DataSet();
-				}
 			}
 			generator.Generate(table, this, binder);
 		}
